@@ -22,7 +22,7 @@ namespace Tests
                 string html = web.DownloadString(Root + "/WebForm1.aspx");
                 Assert.Contains("<input id=\"C1InputDate1\" />", html);
                 Assert.Contains("<input id=\"C1InputDate2\" />", html);
-                Assert.Contains("<input id=\"C1InputDate3\" />", html);
+                Assert.Contains("<input id=\"C1InputDate3\" value=\"\" />", html);
                 Assert.Contains("$('#C1InputDate1').c1inputdate();", html);
                 Assert.Contains("$('#C1InputDate2').mycustomwijmo();", html);
                 Assert.Contains("$('#C1InputDate3').datepicker();", html);

@@ -18,12 +18,18 @@ namespace ScriptDatePicker
         {
             get
             {
-                return m_strDate;
+                return (string)ViewState["Text"] ?? m_strDate;
             }
             set
             {
-                m_strDate = value;
+                ViewState["Text"] = value;
             }
+        }
+
+        protected override void AddAttributesToRender(System.Web.UI.HtmlTextWriter writer)
+        {
+            base.AddAttributesToRender(writer);
+            writer.AddAttribute(System.Web.UI.HtmlTextWriterAttribute.Value, Text);
         }
 
         protected override void OnPreRender(EventArgs e)
