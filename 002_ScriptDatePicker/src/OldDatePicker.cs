@@ -319,10 +319,11 @@ namespace ScriptDatePicker
         #endregion
         /// <summary>
         /// On postback the value is taken from the hidden "&lt;ID&gt;_ViewState" field written by
-        /// Render, replacing anything set before Init.
+        /// Render, replacing anything set before Init or by its handlers.
         /// </summary>
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             if (Site == null || !Site.DesignMode)
             {
                 if (Parent != null && Parent.Page != null &&
