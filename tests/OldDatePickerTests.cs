@@ -71,6 +71,7 @@ namespace Tests
             Assert.Equal(Today, new OldDatePicker { Text = "20230230" }.Text);
             Assert.Equal(Today, new OldDatePicker().Text);
             Assert.Equal("", new OldDatePicker { DefaultDate = false }.Text);
+            Assert.Equal("", new OldDatePicker { SetYMD = OldDatePicker.YMD.Month, DefaultDate = false }.Value);
 
             GObj user = new GObj { UserID = "kim", CurTime = "20200102030405" };
             Assert.Equal("2020/01/02", OnPage(new OldDatePicker(), user).Value);

@@ -16,7 +16,7 @@ namespace ScriptDatePicker
         /// <summary>
         /// Formats a compact digit string for display at the current precision; Year is returned
         /// unchanged. For Month, "201403" gets "01" appended so it converts as a full date, then
-        /// keeps the first 7 characters.
+        /// keeps the first 7 characters; an empty value stays empty.
         /// </summary>
         private string AddSlash(string strDate)
         {
@@ -25,7 +25,7 @@ namespace ScriptDatePicker
                 case YMD.Year:
                     return strDate;
                 case YMD.Month:
-                    return CFL.DateConvert(strDate + "01", CFL.DCType.New_Format).Substring(0, 7);
+                    return strDate == "" ? strDate : CFL.DateConvert(strDate + "01", CFL.DCType.New_Format).Substring(0, 7);
                 case YMD.Day:
                     return CFL.DateConvert(strDate, CFL.DCType.New_Format);
                 case YMD.DayHHmm:
