@@ -47,14 +47,14 @@ namespace ScriptDatePicker
             // Fallback fields used when the input is missing or invalid; hour, minute and second
             // stay zero for Day, Month and Year precision.
             int nY = 1978, nM = 10, nD = 1, nH = 0, nm = 0, ns = 0;
-            bool bIsNull = true;
+            bool bIsValid = true;
             // A null input skips parsing and goes straight to the fallback branch, even when
             // DefaultDate is false.
             if (strDate == null)
             {
-                bIsNull = false;
+                bIsValid = false;
             }
-            if (bIsNull)
+            if (bIsValid)
             {
                 // With DefaultDate off, an empty string is kept empty instead of being filled with
                 // a default date.
@@ -93,20 +93,20 @@ namespace ScriptDatePicker
                     ns = CFL.Toi(strDate.Substring(12, 2));
                 }
                 else
-                    bIsNull = false;
+                    bIsValid = false;
             }
 
-            if (bIsNull)
+            if (bIsValid)
             {
                 // Rejects years outside 1800-9999 and impossible days, for example 20230230,
                 // because February 2023 has 28 days. Hours, minutes and seconds are not
                 // range-checked here.
                 if (nY < 1800 || nY > 9999 || nM < 1 || nM > 12 ||
                     nD < 1 || nD > DateTime.DaysInMonth(nY, nM))
-                    bIsNull = false;
+                    bIsValid = false;
             }
 
-            if (bIsNull)
+            if (bIsValid)
             {
                 // Rebuilds a 14-digit yyyyMMddHHmmss string with zero padding, for example 2024,
                 // 3, 5 gives "20240305000000".
